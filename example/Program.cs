@@ -20,7 +20,6 @@ public static class Program
 		}
 	}
 
-	// A wall to go round and a pocket that shuts a zombie in.
 	static void Scene()
 	{
 		new GameObject().AddComponent<GameState>();
