@@ -76,16 +76,16 @@ public class Zombie : MonoBehaviour
 		Vector3 position = transform.position;
 		// Path points lie at y = 0, so distances are measured on the flat plane.
 		position.y = 0;
-		for (int i = 0; i < _path.Count; i++)
+		for (int i = 0; i < _path.Count - 1; i++)
 		{
 			if (Vector3.Distance(position, _currentTarget) < 0.2f)
 			{
 				_path.RemoveAt(0);
-				_currentTarget = _path[i];
+				_currentTarget = _path[0];
 			}
 			else
 			{
-				_currentTarget = _path[i];
+				_currentTarget = _path[0];
 				break;
 			}
 		}

@@ -9,7 +9,7 @@ public class ZombieTests
 		var output = new StringWriter();
 		Console.SetOut(output);
 		Program.Play(5);
-		Assert.Equal("1 s: kills 0, lost False\nDAMMAGE\n2 s: kills 0, lost False\nDAMMAGE\n3 s: kills 1, lost False\n4 s: kills 1, lost False\n5 s: kills 1, lost True\n", output.ToString());
+		Assert.Equal("1 s: kills 0, lost False\nDAMMAGE\n2 s: kills 0, lost False\nDAMMAGE\n3 s: kills 1, lost False\n4 s: kills 1, lost True\n5 s: kills 1, lost True\n", output.ToString());
 		Assert.Equal(2, GameState.instance._zombicount);
 		Assert.Equal(0, Time.timeScale);
 		Engine.Step(1);
