@@ -97,7 +97,7 @@ public class Zombie : MonoBehaviour
 			Debug.DrawLine(a, b, Color.blue);
 		}
 		Vector3 point = _houseBox.ClosestPoint(position);
-		if (Vector3.Distance(position, point) < 0.6f)
+		if (Vector3.Distance(position, point) < 0.6f && Time.timeScale > 0)
 		{
 			// Time scale zero stops physics. GameOver therefore waits in real time.
 			Time.timeScale = 0;
