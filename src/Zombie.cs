@@ -120,18 +120,18 @@ public class Zombie : MonoBehaviour
 		Vector2 max = new Vector2(12.5f * signX, 6.5f * signY);
 			
 
-		for (int y = 0; y < 12; y++)
+		for (int x = 0; x < 12; x++)
 		{
-			for (int x = 0; x < 6; x++)
+			for (int y = 0; y < 6; y++)
 			{
 				var origin = new Vector3(
-					Mathf.Lerp(min.x, max.x, y / 12f),
+					Mathf.Lerp(min.x, max.x, x / 12f),
 					2,
-					Mathf.Lerp(min.y, max.y, x / 6f)
+					Mathf.Lerp(min.y, max.y, y / 6f)
 				);
 				bool hitSomething = Physics.Raycast(origin, Vector3.down, 3, _raycastMask, QueryTriggerInteraction.Ignore);
 				// A cell is walkable (true) only when the downward ray hits nothing on the mask.
-				_cells[y, x] = !hitSomething;
+				_cells[x, y] = !hitSomething;
 				Debug.DrawLine(origin + Vector3.down, origin + Vector3.down * 2, hitSomething ? Color.red : Color.green);
 			}
 		}
