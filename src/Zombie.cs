@@ -92,9 +92,7 @@ public class Zombie : MonoBehaviour
 
 		for (int i = 1; i < _path.Count; i++)
 		{
-			Vector3 a = _path[i - 1];
-			Vector3 b = _path[i];
-			Debug.DrawLine(a, b, Color.blue);
+			Debug.DrawLine(_path[i - 1], _path[i], Color.blue);
 		}
 		Vector3 point = _houseBox.ClosestPoint(position);
 		if (Vector3.Distance(position, point) < 0.6f && Time.timeScale > 0)
